@@ -117,10 +117,10 @@ public static class Host
 
     static float Number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
 
-    /// <summary>A frame; when it loaded a scene, one more, so the new scene has started.</summary>
+    /// <summary>A frame; while a frame loads a scene, one more, so the new scene has started.</summary>
     static void Step()
     {
-        if (Engine.Frame()) Engine.Frame();
+        while (Engine.Frame()) { }
     }
 
     static string State()

@@ -55,8 +55,8 @@ public class GAME : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        // In scene 4 the Russian menu's choices are applied first; the MENU block below still runs
-        // afterwards, so any car and colour it holds win over these.
+        // In scene 4 the Russian menu's choices are applied; the MENU block below runs only for the
+        // other scenes, so a car and colour left from the English menu don't win over these.
         if (Application.loadedLevel == 4)
         {
             if (MENU_RUS.CURRENT_CAR == 1)
@@ -206,8 +206,8 @@ public class GAME : MonoBehaviour {
                 CAR5.SetActive(true);
             }
         }
-        // MENU.CURRENT_CAR is set to 1 in MENU.Awake, so once the English menu has loaded this
-        // block always activates a car, even when the run came from the Russian menu.
+        else
+        {
         if (MENU.CURRENT_CAR == 1)
         {
 
@@ -353,6 +353,34 @@ public class GAME : MonoBehaviour {
             CAR3.SetActive(false);
             CAR4.SetActive(false);
             CAR5.SetActive(true);
+        }
+        }
+        // The time of day chosen in the menu that started the run sets the hour; REAL takes the
+        // machine's clock, its minutes as a fraction.
+        string TIME_OF_DAY = MENU.WEATHER;
+        if (Application.loadedLevel == 4)
+        {
+            TIME_OF_DAY = MENU_RUS.WEATHER;
+        }
+        if (TIME_OF_DAY == "UTRO")
+        {
+            HOUR = 7;
+        }
+        if (TIME_OF_DAY == "DAY")
+        {
+            HOUR = 12;
+        }
+        if (TIME_OF_DAY == "VECHER")
+        {
+            HOUR = 19;
+        }
+        if (TIME_OF_DAY == "NIGHT")
+        {
+            HOUR = 23;
+        }
+        if (TIME_OF_DAY == "REAL")
+        {
+            HOUR = System.DateTime.Now.Hour + System.DateTime.Now.Minute / 60f;
         }
 
         Camera.main.renderingPath = RenderingPath.Forward;
@@ -524,17 +552,22 @@ public class GAME : MonoBehaviour {
         {
             Time.timeScale = 1;
         }
-        // The clock label refreshes every 90 frames to avoid building a string each frame. Hours
-        // of 12 and over keep the 24-hour number, for example 15 shows as "15 PM".
+        // The clock label refreshes every 90 frames to avoid building a string each frame. It reads
+        // as a 12-hour clock: 0 shows "12 AM", 12 shows "12 PM" and 15 shows "3 PM".
         if (Time.frameCount % 90 == 0 )
         {
+            int HOUR_12 = (int)HOUR % 12;
+            if(HOUR_12 == 0)
+            {
+                HOUR_12 = 12;
+            }
             if(HOUR < 12)
             {
-                txt.text = "" + (int)HOUR + " AM"; 
+                txt.text = "" + HOUR_12 + " AM"; 
             }
             else
             {
-                txt.text = "" + (int)HOUR + " PM";
+                txt.text = "" + HOUR_12 + " PM";
             }
         }
     }

@@ -23,6 +23,12 @@ public class move_car : MonoBehaviour {
 			
 			Destroy(gameObject);
 		}
+		
+		// The player's hit is counted by GAME, which takes a life for it.
+		if(car2.gameObject.tag == "Player"){
+			
+			GAME.COLLISION = 1;
+		}
 	}
 	
 	

@@ -14,6 +14,7 @@ public class Play
     public Play()
     {
         Engine.Out = Output;
+        Engine.Rng = new System.Random(1);
         Started = Host.Start();
     }
 
