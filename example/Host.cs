@@ -131,7 +131,7 @@ public static class Host
             var fields = script.GetType().GetFields().Where(f => !f.IsStatic).Select(f => (f.Name, value: f.GetValue(script))).ToList();
             text.Append("\npanels:");
             foreach (var (name, value) in fields)
-                if (value is GameObject go && go.activeInHierarchy && Engine.Objects.Contains(go)) text.Append(" " + name);
+                if (value is GameObject go && go.activeInHierarchy) text.Append(" " + name);
             text.Append("\ntexts:");
             foreach (var (name, value) in fields)
                 if (value is Text t && t.enabled && t.gameObject.activeInHierarchy) text.Append($" {name}=\"{t.text}\"");

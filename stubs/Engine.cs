@@ -78,7 +78,7 @@ namespace UnityEngine
             return scripts;
         }
 
-        static bool Running(MonoBehaviour s) => s.enabled && s.gameObject.activeInHierarchy && objects.Contains(s.gameObject);
+        static bool Running(MonoBehaviour s) => s.enabled && s.gameObject.activeInHierarchy;
 
         static void Load(int level)
         {
