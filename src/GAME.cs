@@ -542,9 +542,9 @@ public class GAME : MonoBehaviour {
             }
             txt2.text = "" + LIVES;
         }
-        // Slow-down overrides pause: while SLOW_DOWN is true the time scale is 0.3 even when
-        // paused. Time scale goes back to 1 only when PAUSE is 0.
-        if (SLOW_DOWN)
+        // While not paused, SLOW_DOWN keeps the time scale at 0.3 and otherwise it goes back to 1;
+        // during pause it stays 0.
+        if (SLOW_DOWN & PAUSE == 0)
         {
             Time.timeScale = 0.3f;
         }

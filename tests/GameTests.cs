@@ -94,6 +94,10 @@ public class GameTests : Play
         Assert.Contains("GUI9\ntexts: txt=", resumed);
         Assert.Contains("time scale: 1;", resumed);
         Assert.NotEqual(resumed, Host.Do("wait 1"));
+        GAME.SLOW_DOWN = true;
+        Assert.Contains("time scale: 0.3;", Host.Do("wait 0.1"));
+        Assert.Contains("time scale: 0;", Host.Do("key Escape"));
+        Assert.Contains("time scale: 0.3;", Host.Do("PAUSE_RESUME"));
 
         Host.Do("RATE_GAME");
         Assert.Contains("open https://play.google.com/store/apps/details?id=com.example.roadgame\n", Output.ToString());
