@@ -16,7 +16,7 @@ public class ROAD_PART : MonoBehaviour {
 			TRAFIC_MANAGER.CREATE=1;
 			// The new piece starts 3.2 units past END on z, keeping this piece's x and rotation,
 			// with y fixed at 0.
-			GameObject CREATED = Instantiate (NEW_ROAD,new Vector3(gameObject.transform.position.x,0,END.transform.position.z+3.2f),transform.rotation) as GameObject;
+			Instantiate (NEW_ROAD,new Vector3(gameObject.transform.position.x,0,END.transform.position.z+3.2f),transform.rotation);
 			}
 		}
 

@@ -41,86 +41,86 @@ public class TRAFIC_MANAGER : MonoBehaviour {
 			{
 				// The x values are fixed world lanes: 993.82, 990.45 and 997.7768 take CAR
 				// prefabs, and 981.6265, 978.35 and 974.69 take the _SIDE prefabs.
-				GameObject CREATED = Instantiate (CAR1,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED2 = Instantiate (CAR3_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR1,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR3_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 				// Range(250,250) returns 250, so this car is always exactly 250 ahead.
-				GameObject CREATED3 = Instantiate (CAR4,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,250)),transform.rotation) as GameObject;
-				GameObject CREATED4 = Instantiate (CAR2_SIDE,new Vector3(978.35f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED5 = Instantiate (CAR4,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED6 = Instantiate (CAR4_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR4,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,250)),transform.rotation);
+				Instantiate (CAR2_SIDE,new Vector3(978.35f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 			} 
 
 		else if (RND == 2) 
 			{
-				GameObject CREATED = Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED2 = Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 				// A range starting at 150 can place this car closer, 150 to 249 units ahead.
-				GameObject CREATED3 = Instantiate (CAR3,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(150,250)),transform.rotation) as GameObject;
+				Instantiate (CAR3,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(150,250)),transform.rotation);
 				// Two cars share lane 974.69 and can land at the same z, since nothing checks for
 				// overlap.
-				GameObject CREATED4 = Instantiate (CAR1_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED5 = Instantiate (CAR4,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED6 = Instantiate (CAR4_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR1_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 			} 
 		else if (RND == 3) 
 			{
-				GameObject CREATED = Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED2 = Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED3 = Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED4 = Instantiate (CAR4_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED5 = Instantiate (CAR3,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED6 = Instantiate (CAR5_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR3,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR5_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 			} 
 		else if (RND == 4) 
 			{
 				// Range(250,350) keeps these cars within 250 to 349 units.
-				GameObject CREATED = Instantiate (CAR5,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,350)),transform.rotation) as GameObject;
-				GameObject CREATED2 = Instantiate (CAR3_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,350)),transform.rotation) as GameObject;
-				GameObject CREATED3 = Instantiate (CAR1,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED4 = Instantiate (CAR4_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED5 = Instantiate (CAR3,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED6 = Instantiate (CAR5_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR5,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,350)),transform.rotation);
+				Instantiate (CAR3_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,350)),transform.rotation);
+				Instantiate (CAR1,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR3,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR5_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 			} 
 		else if (RND == 5) 
 			{
-				GameObject CREATED = Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED2 = Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED3 = Instantiate (CAR5,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED4 = Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED5 = Instantiate (CAR4,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED6 = Instantiate (CAR5_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR5,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR5_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 			} else if (RND == 6) 
 			{
-				GameObject CREATED = Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED2 = Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED3 = Instantiate (CAR4,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED4 = Instantiate (CAR5_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED5 = Instantiate (CAR2,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED6 = Instantiate (CAR4_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR5_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 			} else if (RND == 7) 
 			{
-				GameObject CREATED = Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED2 = Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED3 = Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED4 = Instantiate (CAR3_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED5 = Instantiate (CAR4,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED6 = Instantiate (CAR1_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR3_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR4,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR1_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 			} else if (RND == 8) 
 			{
-				GameObject CREATED = Instantiate (CAR5,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED2 = Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED3 = Instantiate (CAR2,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(150,350)),transform.rotation) as GameObject;
-				GameObject CREATED4 = Instantiate (CAR4_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED5 = Instantiate (CAR2,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED6 = Instantiate (CAR3_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR5,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(150,350)),transform.rotation);
+				Instantiate (CAR4_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2,new Vector3(990.45f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR3_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 			} 
 		else if (RND == 9) 
 			{
 				// This pattern spawns four cars, not six.
-				GameObject CREATED = Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED2 = Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED3 = Instantiate (CAR3,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
-				GameObject CREATED4 = Instantiate (CAR5_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation) as GameObject;
+				Instantiate (CAR2,new Vector3(993.82f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR2_SIDE,new Vector3(981.6265f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR3,new Vector3(997.7768f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
+				Instantiate (CAR5_SIDE,new Vector3(974.69f,0,Camera.main.transform.position.z+Random.Range(250,450)),transform.rotation);
 
 			}
 
