@@ -8,9 +8,9 @@ public class ROAD_PART : MonoBehaviour {
 	public Transform END;
 	public GameObject NEW_ROAD; 
 
-	void OnTriggerEnter (Collider car2)
+	void OnTriggerEnter (Collider other)
 	{
-		if (car2.gameObject.tag=="Player")
+		if (other.gameObject.tag=="Player")
 		{
 			// TRAFIC_MANAGER handles the flag in its next LateUpdate.
 			TRAFIC_MANAGER.CREATE=1;

@@ -7,9 +7,9 @@ public class delete_prev_road : MonoBehaviour {
 	/// <summary>
 	/// Only a collider tagged Player removes the road; others are ignored.
 	/// </summary>
-	void OnTriggerEnter (Collider car2) {
+	void OnTriggerEnter (Collider other) {
 		
-		if(car2.gameObject.tag == "Player"){
+		if(other.gameObject.tag == "Player"){
 			
 			Destroy(road);
 

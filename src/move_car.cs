@@ -17,15 +17,15 @@ public class move_car : MonoBehaviour {
 
 	}
 	
-	void OnCollisionEnter (Collision car2) {
+	void OnCollisionEnter (Collision other) {
 		
-		if(car2.gameObject.tag == "TrafficCar"){
+		if(other.gameObject.tag == "TrafficCar"){
 			
 			Destroy(gameObject);
 		}
 		
 		// The player's hit is counted by GAME, which takes a life for it.
-		if(car2.gameObject.tag == "Player"){
+		if(other.gameObject.tag == "Player"){
 			
 			GAME.COLLISION = 1;
 		}

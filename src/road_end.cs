@@ -7,9 +7,9 @@ public class road_end : MonoBehaviour {
 	/// <summary>
 	/// Sets g when the player's collider leaves this trigger.
 	/// </summary>
-	void OnTriggerExit (Collider car2) {
+	void OnTriggerExit (Collider other) {
 		
-		if(car2.gameObject.tag == "Player"){		
+		if(other.gameObject.tag == "Player"){		
 			
 			g = 1;
 			
