@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// RAIN_ holds the cycle state: 0 dry, 1 raining, -1 fading out.
+/// RAIN_STATE holds the cycle state: 0 dry, 1 raining, -1 fading out.
 /// </summary>
 public class WEATHER : MonoBehaviour {
 	
@@ -10,12 +10,12 @@ public class WEATHER : MonoBehaviour {
 	public GameObject RAIN;
 
 	
-	private int RAIN_;
+	private int RAIN_STATE;
+	private float DRY_TIME;
 	private float RAIN_TIME;
-	private float RAIN_TIME2;
 
-	private int max_emmision;
-	private float max_emmision_;
+	private int emission;
+	private float emission_timer;
 	
 	void Start () {
 
@@ -23,19 +23,19 @@ public class WEATHER : MonoBehaviour {
 	
 	void LateUpdate () {
 		
-		RAIN_TIME += Time.deltaTime;
+		DRY_TIME += Time.deltaTime;
 		
-		if(RAIN_TIME > 70 && RAIN_ == 0){
+		if(DRY_TIME > 70 && RAIN_STATE == 0){
 			    			
-			RAIN_ = 1;
+			RAIN_STATE = 1;
 		}
 			
 		
-		if(RAIN_ == -1){
+		if(RAIN_STATE == -1){
 			
-			RAIN_TIME2 = 0;
+			RAIN_TIME = 0;
 			
-			if(max_emmision < 20){
+			if(emission < 20){
 				
 				RAIN.GetComponent<ParticleEmitter>().emit = false;
 				
@@ -44,54 +44,54 @@ public class WEATHER : MonoBehaviour {
 				RAIN.GetComponent<AudioSource>().mute = true;
 				
 				// A negative restart value makes the next dry spell last over 70 seconds.
-				RAIN_TIME = Random.Range (-50, -120);
+				DRY_TIME = Random.Range (-50, -120);
 				
-				RAIN_ = 0;
+				RAIN_STATE = 0;
 			}
 			
-			if(max_emmision > 0){
+			if(emission > 0){
 				
-			max_emmision_ += Time.deltaTime;
+			emission_timer += Time.deltaTime;
 				
 				// One step every 0.2 s, so falling from 60 to below 20 takes about 8 s.
-				if(max_emmision_ > 0.2f){
+				if(emission_timer > 0.2f){
 					
-					RAIN.GetComponent<ParticleEmitter>().maxEmission = max_emmision;
-					RAIN.GetComponent<ParticleEmitter>().minEmission = max_emmision;
+					RAIN.GetComponent<ParticleEmitter>().maxEmission = emission;
+					RAIN.GetComponent<ParticleEmitter>().minEmission = emission;
 
-					max_emmision_ = 0;
+					emission_timer = 0;
 
-					max_emmision --;
+					emission --;
 
 				}
 			}
 		}
 		
 		
-		if(RAIN_ == 1){
+		if(RAIN_STATE == 1){
 			
-			RAIN_TIME2 += Time.deltaTime;
+			RAIN_TIME += Time.deltaTime;
 			
-			if(RAIN_TIME2 > 50){
-				RAIN_ = -1;
+			if(RAIN_TIME > 50){
+				RAIN_STATE = -1;
 			}
 			
-			if(max_emmision > 30){
+			if(emission > 30){
 				RAIN.GetComponent<AudioSource>().mute = false;
 			}
 			
-			if(max_emmision < 60){
+			if(emission < 60){
 				
-				max_emmision_ += Time.deltaTime;
+				emission_timer += Time.deltaTime;
 				
 				// Rising steps wait 0.4 s, twice as long as falling ones.
-				if(max_emmision_ > 0.4f){
-					RAIN.GetComponent<ParticleEmitter>().maxEmission = max_emmision;
-					RAIN.GetComponent<ParticleEmitter>().minEmission = max_emmision;
+				if(emission_timer > 0.4f){
+					RAIN.GetComponent<ParticleEmitter>().maxEmission = emission;
+					RAIN.GetComponent<ParticleEmitter>().minEmission = emission;
 					
-					max_emmision_ = 0;
+					emission_timer = 0;
 					
-					max_emmision ++;
+					emission ++;
 					
 				}
 			}
