@@ -2,16 +2,16 @@ using UnityEngine;
 
 public class road_end : MonoBehaviour {
 	
-	float g;
+	float player_left;
 	
 	/// <summary>
-	/// Sets g when the player's collider leaves this trigger.
+	/// Sets player_left when the player's collider leaves this trigger.
 	/// </summary>
 	void OnTriggerExit (Collider other) {
 		
 		if(other.gameObject.tag == "Player"){		
 			
-			g = 1;
+			player_left = 1;
 			
 		}
 		
