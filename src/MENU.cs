@@ -32,7 +32,7 @@ public class MENU : MonoBehaviour {
     public static int GRAPHICS;
     int REC;
     public static int CURRENT_CAR;
-    public static bool GRAPHICSS;
+    public static bool HD_GRAPHICS;
     public Toggle HD;
     int first;
     float ss;
@@ -67,27 +67,27 @@ public class MENU : MonoBehaviour {
 
         musicSlider.value = PlayerPrefs.GetFloat("MUSICS");
         soundSlider.value = PlayerPrefs.GetFloat("SOUNDS");
-        // GRAPHICSS is static and not saved, so the HD toggle keeps its state between scene loads
+        // HD_GRAPHICS is static and not saved, so the HD toggle keeps its state between scene loads
         // but goes back to off when the app restarts.
-        if(GRAPHICSS)
+        if(HD_GRAPHICS)
         {
             HD.isOn = true;
         }
-        if(!GRAPHICSS)
+        if(!HD_GRAPHICS)
         {
             HD.isOn = false;
         }
 	}
     public void GraphicsS()
     {
-        Debug.Log(GRAPHICSS);
+        Debug.Log(HD_GRAPHICS);
         if(HD.isOn)
         {
-            GRAPHICSS = true;
+            HD_GRAPHICS = true;
         }
         if (!HD.isOn)
         {
-            GRAPHICSS = false;
+            HD_GRAPHICS = false;
         }
        
     }

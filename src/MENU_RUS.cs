@@ -39,7 +39,7 @@ public class MENU_RUS : MonoBehaviour
 	public static int    GRAPHICS;
 	public static int CURRENT_CAR;
 
-	public static bool GRAPHICSS;
+	public static bool HD_GRAPHICS;
 
 	public static int CONTROL_TYPE;
 
@@ -69,7 +69,7 @@ public class MENU_RUS : MonoBehaviour
 		CONTROL_TYPE = PlayerPrefs.GetInt ("CONTROL");
 		REC = PlayerPrefs.GetInt ("BEST");
 		GRAPHICS = PlayerPrefs.GetInt ("GRAPHICS");
-		// GRAPHICS is read from prefs but the HD toggle below follows the static GRAPHICSS, which
+		// GRAPHICS is read from prefs but the HD toggle below follows the static HD_GRAPHICS, which
 		// is never loaded from prefs.
 		print (GRAPHICS);
 		SOUND_VOLUME =PlayerPrefs.GetFloat ("SOUNDS");
@@ -77,12 +77,12 @@ public class MENU_RUS : MonoBehaviour
 		musicSlider.value = PlayerPrefs.GetFloat ("MUSICS");
 		soundSlider.value = PlayerPrefs.GetFloat ("SOUNDS");
 
-		// GRAPHICSS keeps its value across scene loads, so the toggle shows the last choice made
+		// HD_GRAPHICS keeps its value across scene loads, so the toggle shows the last choice made
 		// in this session.
-		if (GRAPHICSS == true) {
+		if (HD_GRAPHICS == true) {
 			HD.isOn = true;
 		}
-		if (GRAPHICSS == false) {
+		if (HD_GRAPHICS == false) {
 			HD.isOn = false;
 		}
 
@@ -91,12 +91,12 @@ public class MENU_RUS : MonoBehaviour
 	/// Toggle callback that copies the HD toggle state into the static flag.
 	/// </summary>
 	public void GraphicsS()
-	{	print (GRAPHICSS);
+	{	print (HD_GRAPHICS);
 		if (HD.isOn == true) {
-			GRAPHICSS = true;
+			HD_GRAPHICS = true;
 		}
 		if (HD.isOn == false) {
-			GRAPHICSS = false;
+			HD_GRAPHICS = false;
 		}
 	}
 	/// <summary>

@@ -115,7 +115,7 @@ public class MenuTests : Play
         Assert.Equal(0.2f, PlayerPrefs.GetFloat("SOUNDS"));
         Assert.Equal(0.2f, Camera.main.GetComponent<AudioSource>().volume);
         Host.Do("HD on");
-        Assert.True(MENU.GRAPHICSS);
+        Assert.True(MENU.HD_GRAPHICS);
         foreach (var (button, control) in new[] { ("CONTROL_RUL", 1), ("CONTROL_G_SENSOR", 2), ("CONTROL_BNUTTONS", 0) })
         {
             Host.Do(button);
@@ -124,7 +124,7 @@ public class MenuTests : Play
         Reload(1);
         Assert.Contains("soundSlider: 0.2\nmusicSlider: 0.4\nHD: on", Host.Do("OPTIONS_IN"));
         Host.Do("HD off");
-        Assert.False(MENU.GRAPHICSS);
+        Assert.False(MENU.HD_GRAPHICS);
     }
 
     [Fact]
